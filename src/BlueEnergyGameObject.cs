@@ -62,6 +62,7 @@ public class BlueEnergyGameObject : EnergyGameObject
                 GameManager.GetInstance().BlueEnergy = 1;
             }
             mAnimator.Play("BlueEnergyAnimation");
+            isMissed = false;
         }
 
         if (collision.gameObject.tag=="player_magneet")

@@ -26,10 +26,17 @@ public class CameraShake : MonoBehaviour {
 	
 	void Update()
 	{
-		// Skipped while time is paused. Only x changes; y and z stay.
+		// Skipped while time is paused. Only x changes, to originalPos.x plus the noise; y and z
+		// stay. Once shake has run down, x goes back to originalPos.x and the shake switches off.
 		if(Time.deltaTime != 0)
 		{
-			Vector3 delta = new Vector3(originalPos.x + Random.insideUnitSphere.x * shakeAmount,0,0);
+			Vector3 delta = new Vector3(originalPos.x + Random.insideUnitSphere.x * shakeAmount - camTransform.position.x,0,0);
+			shake -= Time.deltaTime * decreaseFactor;
+			if(shake <= 0)
+			{
+				delta.x = originalPos.x - camTransform.position.x;
+				enabled = false;
+			}
 			camTransform.position += delta;
 		}
 	}

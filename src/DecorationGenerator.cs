@@ -694,36 +694,6 @@ public class DecorationGenerator : MonoBehaviour
 			return 0;
 		}
 
-		if (Mathf.Max(blue, red) == 0)
-		{
-			return percentGreenEnergy[green];
-		}
-
-		if (Mathf.Max(green, blue) == 0)
-		{
-			return percentRedEnergy[red];
-		}
-
-		if (Mathf.Max(green, red) == 0)
-		{
-			return percentBlueEnergy[blue];
-		}
-
-		if (blue == 0)
-		{
-			return Mathf.Max(percentGreenEnergy[green - 1], percentRedEnergy[red - 1]);
-		}
-
-		if (green == 0)
-		{
-			return Mathf.Max(percentBlueEnergy[blue - 1], percentRedEnergy[red - 1]);
-		}
-
-		if (red == 0)
-		{
-			return Mathf.Max(percentGreenEnergy[green - 1], percentBlueEnergy[blue - 1]);
-		}
-
 		// Factors of 6 or more are clamped to the last table entry before indexing.
 		const int maxNumberInList = 5;
 
@@ -740,6 +710,36 @@ public class DecorationGenerator : MonoBehaviour
 		if (red >= 6)
 		{
 			red = maxNumberInList;
+		}
+
+		if (Mathf.Max(blue, red) == 0)
+		{
+			return percentGreenEnergy[green - 1];
+		}
+
+		if (Mathf.Max(green, blue) == 0)
+		{
+			return percentRedEnergy[red - 1];
+		}
+
+		if (Mathf.Max(green, red) == 0)
+		{
+			return percentBlueEnergy[blue - 1];
+		}
+
+		if (blue == 0)
+		{
+			return Mathf.Max(percentGreenEnergy[green - 1], percentRedEnergy[red - 1]);
+		}
+
+		if (green == 0)
+		{
+			return Mathf.Max(percentBlueEnergy[blue - 1], percentRedEnergy[red - 1]);
+		}
+
+		if (red == 0)
+		{
+			return Mathf.Max(percentGreenEnergy[green - 1], percentBlueEnergy[blue - 1]);
 		}
 
 		var percent = Mathf.Max(percentGreenEnergy[green - 1], percentBlueEnergy[blue - 1], percentRedEnergy[red - 1]);

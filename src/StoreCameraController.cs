@@ -161,7 +161,7 @@ public class StoreCameraController : MonoBehaviour
 			// 50000 bike leaves 10000, which is saved.
 			if(money >= currentStoreItem.price)
 			{
-				BuyAction();
+				StartCoroutine(BuyAction());
 
 				PlayerPrefsX.SetBool(StoreItem.KEY_1 + items.IndexOf(currentStoreItem), true);
 				currentStoreItem.isBuy = true;
