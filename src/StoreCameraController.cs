@@ -26,6 +26,7 @@ public class StoreCameraController : MonoBehaviour
 	private float speed = 3;
 	private int money;
 	private bool isSelectButton = true;
+	private bool isPressed;
 
 	void Start()
 	{
@@ -201,21 +202,25 @@ public class StoreCameraController : MonoBehaviour
 
 	IEnumerator SelectAction()
 	{
+		isPressed = true;
 		((SpriteRenderer)buttonSelect.renderer).sprite = sprites[5];
 		yield return new WaitForSeconds(0.2f);
 		((SpriteRenderer)buttonSelect.renderer).sprite = sprites[4];
+		isPressed = false;
 	}
 
 	IEnumerator BuyAction()
 	{
+		isPressed = true;
 		((SpriteRenderer)buttonSelect.renderer).sprite = sprites[3];
 		yield return new WaitForSeconds(0.2f);
 		((SpriteRenderer)buttonSelect.renderer).sprite = sprites[2];
+		isPressed = false;
 	}
 
 	/// <summary>
 	/// This runs every frame, so the button sprite, colour and collider always match the current
-	/// item and coin count.
+	/// item and coin count; a bought item's sprite is left alone while a press shows.
 	/// </summary>
 	private void CheckSelectButton()
 	{
@@ -240,7 +245,8 @@ public class StoreCameraController : MonoBehaviour
 			SpriteRenderer spriteRenderer = ((SpriteRenderer)buttonSelect.renderer);
 			buttonSelect.collider2D.enabled = true;
 			spriteRenderer.color = Color.white;
-			spriteRenderer.sprite = sprites[4];
+			if(!isPressed)
+				spriteRenderer.sprite = sprites[4];
 			isSelectButton = true;
 		}
 	}
