@@ -50,18 +50,18 @@ public class DecorationGenerator : MonoBehaviour
 	private static readonly string ROAD_LEVEL_4 = "leve4_road";
 	private static readonly string ARC_LEVEL_4 = "level_4_arch";
 	private static readonly string BRIDGE_LEVEL_4 = "level_4_bridge";
-	private static readonly string PIPI_LEVEL_4 = "level_4_pie";
+	private static readonly string PIPE_LEVEL_4 = "level_4_pie";
 	private static readonly string RAILROAD_LEVEL_4 = "level_4_railroad";
 	private static readonly string WIRE_LEVEL_4 = "wire";
 
-	private static readonly string BONUS_1 = "blueEnergyBonus";
-	private static readonly string BONUS_2 = "freezeBonus";
-	private static readonly string BONUS_3 = "greenEnergyBonus";
-	private static readonly string BONUS_4 = "healthBonus";
-	private static readonly string BONUS_5 = "magnetBonus";
-	private static readonly string BONUS_6 = "redEnergyBonus";
-	private static readonly string BONUS_7 = "speedBonus";
-	private static readonly string BONUS_8 = "x2Bonus";
+	private static readonly string BLUE_ENERGY_BONUS = "blueEnergyBonus";
+	private static readonly string FREEZE_BONUS = "freezeBonus";
+	private static readonly string GREEN_ENERGY_BONUS = "greenEnergyBonus";
+	private static readonly string HEALTH_BONUS = "healthBonus";
+	private static readonly string MAGNET_BONUS = "magnetBonus";
+	private static readonly string RED_ENERGY_BONUS = "redEnergyBonus";
+	private static readonly string SPEED_BONUS = "speedBonus";
+	private static readonly string X2_BONUS = "x2Bonus";
 
 	/// <summary>
 	/// Height of one land or road tile; tiles are stacked at multiples of it, so tile n sits at y =
@@ -398,9 +398,9 @@ public class DecorationGenerator : MonoBehaviour
 		if (random == 0)
 		{
 			var obstacleName = GetObstacle();
-			var roadEnergy = ObjectPool.instance.GetObjectForType(obstacleName, true);
-			roadEnergy.transform.parent = road.transform;
-			roadEnergy.transform.localPosition = new Vector3(0, 0, -1);
+			var roadObstacle = ObjectPool.instance.GetObjectForType(obstacleName, true);
+			roadObstacle.transform.parent = road.transform;
+			roadObstacle.transform.localPosition = new Vector3(0, 0, -1);
 		}
 		else
 		{
@@ -603,7 +603,7 @@ public class DecorationGenerator : MonoBehaviour
 				typeGo = RAILROAD_LEVEL_4;
 				break;
 			case 3:
-				typeGo = PIPI_LEVEL_4;
+				typeGo = PIPE_LEVEL_4;
 				break;
 			case 4:
 				typeGo = WIRE_LEVEL_4;
@@ -742,9 +742,7 @@ public class DecorationGenerator : MonoBehaviour
 			return Mathf.Max(percentGreenEnergy[green - 1], percentBlueEnergy[blue - 1]);
 		}
 
-		var percent = Mathf.Max(percentGreenEnergy[green - 1], percentBlueEnergy[blue - 1], percentRedEnergy[red - 1]);
-
-		return percent;
+		return Mathf.Max(percentGreenEnergy[green - 1], percentBlueEnergy[blue - 1], percentRedEnergy[red - 1]);
 	}
 
 	private string GetBonus()
@@ -755,32 +753,32 @@ public class DecorationGenerator : MonoBehaviour
 		switch (randomBonus)
 		{
 			case 0:
-				return BONUS_1;
+				return BLUE_ENERGY_BONUS;
 			case 1:
-				return BONUS_2;
+				return FREEZE_BONUS;
 			case 2:
-				return BONUS_3;
+				return GREEN_ENERGY_BONUS;
 			case 3:
-				return BONUS_4;
+				return HEALTH_BONUS;
 			case 4:
-				return BONUS_5;
+				return MAGNET_BONUS;
 			case 5:
-				return BONUS_6;
+				return RED_ENERGY_BONUS;
 			case 6:
-				return BONUS_7;
+				return SPEED_BONUS;
 			case 7:
-				return BONUS_8;
+				return X2_BONUS;
 			default:
-				return BONUS_8;
+				return X2_BONUS;
 		}
 	}
 
 	/// <summary>
 	/// True once the object is far enough below this generator to be out of view.
 	/// </summary>
-	private bool CheckOnCameraPosition(GameObject mObject, float distance)
+	private bool CheckOnCameraPosition(GameObject piece, float distance)
 	{
-		if (transform.position.y + COEF_CAMERA > mObject.transform.position.y + distance/2)
+		if (transform.position.y + COEF_CAMERA > piece.transform.position.y + distance/2)
 		{
 			return true;
 		}
