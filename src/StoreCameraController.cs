@@ -47,8 +47,8 @@ public class StoreCameraController : MonoBehaviour
 				-1000,
 				4,
 				0,
-				PlayerPrefsX.GetBool(StoreItem.KEY_1 + 0.ToString(), true),
-				PlayerPrefsX.GetBool(StoreItem.KEY_2 + 0.ToString(), true),
+				PlayerPrefsX.GetBool(StoreItem.BUY_KEY + 0, true),
+				PlayerPrefsX.GetBool(StoreItem.SELECT_KEY + 0, true),
 				1000
 			)
 		);
@@ -58,8 +58,8 @@ public class StoreCameraController : MonoBehaviour
 				4,
 				12,
 				8,
-				PlayerPrefsX.GetBool(StoreItem.KEY_1 + 1.ToString(), false),
-				PlayerPrefsX.GetBool(StoreItem.KEY_2 + 1.ToString(), false),
+				PlayerPrefsX.GetBool(StoreItem.BUY_KEY + 1, false),
+				PlayerPrefsX.GetBool(StoreItem.SELECT_KEY + 1, false),
 				1500
 			)
 		);
@@ -69,8 +69,8 @@ public class StoreCameraController : MonoBehaviour
 				12,
 				1000,
 				16,
-				PlayerPrefsX.GetBool(StoreItem.KEY_1 + 2.ToString(), false),
-				PlayerPrefsX.GetBool(StoreItem.KEY_2 + 2.ToString(), false),
+				PlayerPrefsX.GetBool(StoreItem.BUY_KEY + 2, false),
+				PlayerPrefsX.GetBool(StoreItem.SELECT_KEY + 2, false),
 				2000
 			)
 		);
@@ -164,7 +164,7 @@ public class StoreCameraController : MonoBehaviour
 			{
 				StartCoroutine(BuyAction());
 
-				PlayerPrefsX.SetBool(StoreItem.KEY_1 + items.IndexOf(currentStoreItem), true);
+				PlayerPrefsX.SetBool(StoreItem.BUY_KEY + items.IndexOf(currentStoreItem), true);
 				currentStoreItem.isBuy = true;
 
 				money -= currentStoreItem.price;
@@ -182,11 +182,11 @@ public class StoreCameraController : MonoBehaviour
 		foreach(var item in items)
 		{
 			item.isSelected = false;
-			PlayerPrefsX.SetBool(StoreItem.KEY_2 + items.IndexOf(item), false);
+			PlayerPrefsX.SetBool(StoreItem.SELECT_KEY + items.IndexOf(item), false);
 		}
 
 		currentStoreItem.isSelected = true;
-		PlayerPrefsX.SetBool(StoreItem.KEY_2 + items.IndexOf(currentStoreItem), true);
+		PlayerPrefsX.SetBool(StoreItem.SELECT_KEY + items.IndexOf(currentStoreItem), true);
 
 		PlayerPrefs.SetInt("moto", items.IndexOf(currentStoreItem));
 		PlayerPrefs.SetFloat("hp", currentStoreItem.hp);
@@ -255,7 +255,7 @@ public class StoreCameraController : MonoBehaviour
 	{
 		// The sign is flipped so the view follows the finger: dragging left moves the camera
 		// right.
-		float mX = -touch.deltaPosition.x * speed*Time.deltaTime;
+		float moveX = -touch.deltaPosition.x * speed*Time.deltaTime;
 			
 		// The camera moves only while x is strictly inside (-8, 24). Once past a bound, drags stop
 		// moving it until the release snap returns it to an item centre.
@@ -263,7 +263,7 @@ public class StoreCameraController : MonoBehaviour
 		{
 			if(this.transform.position.x < RIGHT_BOUND)
 			{
-				transform.Translate(new Vector3(mX, 0, 0));
+				transform.Translate(new Vector3(moveX, 0, 0));
 			}
 		}
 		buttonBack.SetActive(false);
@@ -311,28 +311,28 @@ public class StoreCameraController : MonoBehaviour
 		buttonSelect.SetActive(true);
 	}
 
-	private void CheckItems(StoreItem mItem, int position)
+	private void CheckItems(StoreItem item, int index)
 	{
-		if(mItem.isBuy)
+		if(item.isBuy)
 		{
-			priceText[position].gameObject.SetActive(false);
-			coins[position].SetActive(false);
-			if(mItem.isSelected)
+			priceText[index].gameObject.SetActive(false);
+			coins[index].SetActive(false);
+			if(item.isSelected)
 			{
-				ticks[position].SetActive(true);
+				ticks[index].SetActive(true);
 			}
 			else
 			{
-				ticks[position].SetActive(false);
+				ticks[index].SetActive(false);
 			}
 		}
 		else
 		{
-			priceText[position].gameObject.SetActive(true);
-			coins[position].SetActive(true);
-			ticks[position].SetActive(false);
-			priceText[position].text = mItem.price.ToString();
+			priceText[index].gameObject.SetActive(true);
+			coins[index].SetActive(true);
+			ticks[index].SetActive(false);
+			priceText[index].text = item.price.ToString();
 		}
-		hpText[position].text = mItem.hp.ToString() + " HP";
+		hpText[index].text = item.hp.ToString() + " HP";
 	}
 }

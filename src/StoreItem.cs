@@ -15,8 +15,8 @@ public class StoreItem
 	/// <summary>
 	/// The item's list index is appended to these keys.
 	/// </summary>
-	public static readonly string KEY_1 = "store item buy ";
-	public static readonly string KEY_2 = "store item select ";
+	public static readonly string BUY_KEY = "store item buy ";
+	public static readonly string SELECT_KEY = "store item select ";
 
 	public StoreItem(int price, float leftBound, float rightBound, float centerPoint, bool isBuy, bool isSelected, float hp)
 	{
