@@ -26,8 +26,8 @@ public class BlueEnergyGameObject : EnergyGameObject
         // OnEnable can run before Start, so components are fetched here if still missing.
         if (mAnimator == null || mRenderer == null)
         {
-            mRenderer = this.GetComponent<SpriteRenderer>() as SpriteRenderer;
-            mAnimator = this.GetComponent<Animator>() as Animator;
+            mRenderer = this.GetComponent<SpriteRenderer>();
+            mAnimator = this.GetComponent<Animator>();
             mNormalSprite = this.mRenderer.sprite;
             player = GameObject.Find("Player");
         }
@@ -42,8 +42,8 @@ public class BlueEnergyGameObject : EnergyGameObject
 	// Use this for initialization
 	void Start () {
 	    SavePos();
-        this.mRenderer = this.GetComponent<SpriteRenderer>() as SpriteRenderer;
-        this.mAnimator = this.GetComponent<Animator>() as Animator;
+        this.mRenderer = this.GetComponent<SpriteRenderer>();
+        this.mAnimator = this.GetComponent<Animator>();
         this.mNormalSprite = this.mRenderer.sprite;
         this.player = GameObject.Find("Player");
 	}

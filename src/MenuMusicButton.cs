@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class MenuMusicButton : MonoBehaviour {
 
     public List<Sprite> sprites;
-    public static readonly string IS_SOUND_KEY = "music_key";
+    public static readonly string IS_MUSIC_KEY = "music_key";
 
     private SpriteRenderer mRenderer;
     private bool isMusic;

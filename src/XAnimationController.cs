@@ -28,7 +28,7 @@ public class XAnimationController : MonoBehaviour, IXAnimation
         gameObject.SetActive(true);
         xLabels[i].text = words[type] + " +" + energy.ToString();
         // Exclusive upper bound: picks xLabelAnimation0 to 3.
-        int a = UnityEngine.Random.Range(0, 4);
-        mAnimators[i].Play("xLabelAnimation" + a);
+        int variant = Random.Range(0, 4);
+        mAnimators[i].Play("xLabelAnimation" + variant);
     }
 }
